@@ -129,6 +129,7 @@ public class Upgrade : MonoBehaviour
 		// Takes the last chosen vehicle, so the garage opens on it rather than on the first
 		// vehicle.
 		showingvehicle = GameManager.selectedvehicle;
+		SetVehicleDetails();
 
 		if (vehicles.Length > 0)
 		{
@@ -400,8 +401,8 @@ public class Upgrade : MonoBehaviour
 
 
 	/// <summary>
-	/// Sets every stored entry to 1. The array length comes from vehicles.Length, and the continue
-	/// button and Buy/Share buttons are not refreshed here.
+	/// Sets every stored entry to 1. The array length comes from vehicles.Length; the screen is
+	/// then refreshed as Unlock does.
 	/// </summary>
 	public void UnlockAllVehicles()
 	{
@@ -417,6 +418,8 @@ public class Upgrade : MonoBehaviour
 		dispvehiclecost.text = (string.Empty);
 		unlockstatus.text = ("AVAILABLE");
 		unlockstatus.gameObject.transform.position = singlelineref.transform.position;
+		UpdateVehicleCost();
+		CheckForShareBtn();
 	}
 
 
