@@ -167,6 +167,7 @@ public class Upgrade : MonoBehaviour
 
 
 		UpdateVehicleCost();
+		CheckForShareBtn();
 
  
 		// Top parts drop in from y 1300 one after another, 0.2 s apart: 0.2, 0.6, 0.8, 1.0 s and
@@ -353,6 +354,7 @@ public class Upgrade : MonoBehaviour
 		{
 			// Coins are deducted before Unlock saves the vehicle.
 			GameManager.Coins -= vehicleCost[showingvehicle - 1];
+			unlockingvehicle = showingvehicle;
 			Unlock();
 
 			totalcoins.text = GameManager.Coins + "";
@@ -377,15 +379,19 @@ public class Upgrade : MonoBehaviour
 		totalcoins.text = GameManager.Coins + "";
 	}
 	
+	// The vehicle shown when Buy or Share was pressed; a share unlocks 2 s later, when another
+	// vehicle may be shown.
+	int unlockingvehicle;
+
 	/// <summary>
-	/// Saves the shown vehicle as unlocked, and vehicle 1 with it so that it is stored as well.
+	/// Saves unlockingvehicle as unlocked, and vehicle 1 with it so that it is stored as well.
 	/// </summary>
 	void Unlock()
 	{
 		int[] isHidden = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, vehicles.Length);
 
 		isHidden[0] = 1;
-		isHidden[showingvehicle - 1] = 1;
+		isHidden[unlockingvehicle - 1] = 1;
 		PlayerPrefsX.SetIntArray("HILLDRIVEVEHUPG", isHidden);
 
 		dispvehiclecost.text = (string.Empty);
@@ -543,6 +549,7 @@ public class Upgrade : MonoBehaviour
 		}
 
 		// Unlocks after a fixed 2 s whatever the share result is. Invoke looks up Unlock by name.
+		unlockingvehicle = showingvehicle;
 		Invoke("Unlock", 2.0f);
 	}
 

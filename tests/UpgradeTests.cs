@@ -34,6 +34,8 @@ public class UpgradeTests
 		Assert.Equal("AVAILABLE", upgrade.unlockstatus.text);
 		Assert.True(upgrade.continueBtn.activeSelf);
 		Assert.False(upgrade.prevbtn.enabled);
+		upgrade.OnNextClick();
+		upgrade.OnNextClick();
 		garage.screen.SetActive(false);
 		Assert.False(upgrade.Set3D.activeSelf);
 
@@ -46,6 +48,7 @@ public class UpgradeTests
 		Assert.Equal("70", upgrade.totalcoins.text);
 		Assert.Equal("UNLOCK 100", upgrade.unlockstatus.text + " " + upgrade.dispvehiclecost.text);
 		Assert.False(upgrade.continueBtn.activeSelf);
+		Assert.True(upgrade.buyBtn.activeSelf && !upgrade.ShareBtn.activeSelf);
 		Assert.True(upgrade.Set3D.activeSelf);
 		Assert.True(garage.music.isPlaying && garage.music.loop);
 		Assert.Equal(SoundManager.obj.PlayMusicLoop, garage.music.clip);
@@ -112,8 +115,11 @@ public class UpgradeTests
 		Assert.Equal(0, Stored()[2]);
 		Assert.True(upgrade.ShareBtn.activeSelf);
 
+		upgrade.OnNextClick();
 		Time.Advance(0.2f);
-		Assert.Equal(1, Stored()[2]);
+		Assert.Equal(new[] { 1, 0, 1, 0 }, Stored()[..4]);
+		Assert.Equal("UNLOCK 300", upgrade.unlockstatus.text + " " + upgrade.dispvehiclecost.text);
+		upgrade.OnPrevClick();
 		Assert.True(upgrade.buyBtn.activeSelf);
 		Assert.False(upgrade.ShareBtn.activeSelf);
 	}
