@@ -93,10 +93,10 @@ public class Upgrade : MonoBehaviour
 
 			// Unlike UpdateVehicleCost, this doesn't force entry 0 to 1, so vehicle 1 here reads
 			// its stored value.
-			int[] isHidden = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, vehicles.Length);
+			int[] isUnlocked = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, vehicles.Length);
 
 
-			if (isHidden[showingvehicle - 1] == 1)
+			if (isUnlocked[showingvehicle - 1] == 1)
 			{
 				ShareBtn.SetActive(false);	
 				buyBtn.SetActive(true);
@@ -304,12 +304,12 @@ public class Upgrade : MonoBehaviour
 
 		totalcoins.text = GameManager.Coins + "";
 
-		int[] isHidden = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, vehicles.Length);
+		int[] isUnlocked = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, vehicles.Length);
 
 		// Vehicle 1 always counts as unlocked for display, even before anything has been saved.
-		isHidden[0] = 1;
+		isUnlocked[0] = 1;
 
-		if (isHidden[showingvehicle - 1] == 1)
+		if (isUnlocked[showingvehicle - 1] == 1)
 		{
 
             Debug.Log("update vehicleCost 222222=" + continueBtn.transform.localScale);
@@ -388,11 +388,11 @@ public class Upgrade : MonoBehaviour
 	/// </summary>
 	void Unlock()
 	{
-		int[] isHidden = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, vehicles.Length);
+		int[] isUnlocked = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, vehicles.Length);
 
-		isHidden[0] = 1;
-		isHidden[unlockingvehicle - 1] = 1;
-		PlayerPrefsX.SetIntArray("HILLDRIVEVEHUPG", isHidden);
+		isUnlocked[0] = 1;
+		isUnlocked[unlockingvehicle - 1] = 1;
+		PlayerPrefsX.SetIntArray("HILLDRIVEVEHUPG", isUnlocked);
 
 		dispvehiclecost.text = (string.Empty);
 		unlockstatus.text = ("AVAILABLE");
@@ -412,14 +412,14 @@ public class Upgrade : MonoBehaviour
 	/// </summary>
 	public void UnlockAllVehicles()
 	{
-		int[] isHidden = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, vehicles.Length);
+		int[] isUnlocked = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, vehicles.Length);
 
-		for (int i = 0; i < isHidden.Length; i++)
+		for (int i = 0; i < isUnlocked.Length; i++)
 		{
-			isHidden[i] = 1;
+			isUnlocked[i] = 1;
 		}
 
-		PlayerPrefsX.SetIntArray("HILLDRIVEVEHUPG", isHidden);
+		PlayerPrefsX.SetIntArray("HILLDRIVEVEHUPG", isUnlocked);
 
 		dispvehiclecost.text = (string.Empty);
 		unlockstatus.text = ("AVAILABLE");
@@ -437,11 +437,11 @@ public class Upgrade : MonoBehaviour
 	{
 
 		bool isAllUnlocked = true;
-		int[] isHidden = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, totalVehicles);
+		int[] isUnlocked = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, totalVehicles);
 
-		for (int i = 0; i < isHidden.Length ; i++)
+		for (int i = 0; i < isUnlocked.Length ; i++)
 		{
-			if (isHidden[i] ==0)
+			if (isUnlocked[i] ==0)
 			{
 				isAllUnlocked = false;
 				return isAllUnlocked;
