@@ -436,20 +436,18 @@ public class Upgrade : MonoBehaviour
 	public static bool isUnlockAllVehicles()
 	{
 
-		bool isAllUnlocked = true;
 		int[] isUnlocked = PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, totalVehicles);
 
 		for (int i = 0; i < isUnlocked.Length ; i++)
 		{
 			if (isUnlocked[i] ==0)
 			{
-				isAllUnlocked = false;
-				return isAllUnlocked;
+				return false;
 			}
 		}
 
 
-		return isAllUnlocked;
+		return true;
 	}
 
 
