@@ -49,9 +49,9 @@ public class Garage
 			}
 		}
 		Transform shelf = new GameObject("vehicles").transform;
-		upgrade.vehicles = new GameObject[10];
-		upgrade.vehicleCost = new int[10];
-		for (int i = 0; i < 10; i++)
+		upgrade.vehicles = new GameObject[Upgrade.totalVehicles];
+		upgrade.vehicleCost = new int[Upgrade.totalVehicles];
+		for (int i = 0; i < Upgrade.totalVehicles; i++)
 		{
 			upgrade.vehicles[i] = new GameObject("vehicle" + (i + 1));
 			upgrade.vehicles[i].transform.parent = shelf;

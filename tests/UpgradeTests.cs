@@ -25,7 +25,7 @@ public class UpgradeTests
 
 	static int[] Stored()
 	{
-		return PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, 10);
+		return PlayerPrefsX.GetIntArray("HILLDRIVEVEHUPG", 0, Upgrade.totalVehicles);
 	}
 
 	[Fact]
@@ -74,7 +74,7 @@ public class UpgradeTests
 		Assert.True(upgrade.ShareBtn.activeSelf);
 		Assert.False(upgrade.buyBtn.activeSelf);
 
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < Upgrade.totalVehicles; i++)
 		{
 			upgrade.OnNextClick();
 		}
