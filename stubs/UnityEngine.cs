@@ -14,7 +14,7 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object obj)
 		{
-			return (object)obj != null;
+			return obj != null;
 		}
 	}
 
